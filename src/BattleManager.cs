@@ -20,6 +20,8 @@ public class BattleManager : MonoBehaviour
     public static int targetEnemy = 0;
     public static int battleCommandActNum = 0;
     public static int battleSubCommandActNum = 0;
+    //タウルの攻撃魔法のサブコマンド番号です
+    public enum battleSubCommand { Fire = 0, IceBrust = 1, FrameBurst = 4 }
     public static int enemyActionNum = 0;
     public static int dragonActionNum = 0;
     public static int[] tw_Player = new int[3];

@@ -37,7 +37,7 @@ public partial class CharacterManagerScript : MonoBehaviour
     public Sprite pictureCharacterNothing;
 
     public Sprite[] pictureChapterTitle = new Sprite[10];
-    public Sprite[] pictureStaffRoll = new Sprite[8];
+    public Sprite[] pictureStaffRoll = new Sprite[12];
 
     public Sprite[] imageEnemy0 = new Sprite[1];
     public Sprite[] imageEnemy2 = new Sprite[6];
@@ -66,6 +66,9 @@ public partial class CharacterManagerScript : MonoBehaviour
     float topLayerAlphaChange;
 
     int staffRollNum;
+
+    // The section whose beginning has been presented, so each section begins once.
+    static int presentedChapterNum;
 
 
 
@@ -146,6 +149,79 @@ public partial class CharacterManagerScript : MonoBehaviour
                 imageTopLayerEnd.SetActive(true);
                 topLayerEndFadeOut = false;
             }
+        }
+    }
+
+    //表示中の行に合わせてキャラクター画像と演出を切り替える
+    public void DispCharaImage()
+    {
+        string line = StoryManager.storyMessageArray[StoryManager.currentMessageLine];
+        bool isLastLine = StoryManager.currentMessageLine == StoryManager.storyMessageArray.Length - 1;
+
+        //節の始まり
+        if (presentedChapterNum != GameData.chapterNum)
+        {
+            presentedChapterNum = GameData.chapterNum;
+            BeginSection();
+        }
+
+        //セリフ「」と心の声（）はキャラクターを表示、地の文と空行は消す
+        bool isSpoken = line.StartsWith("「") || line.StartsWith("（");
+        imageCharacterLeft.GetComponent<Image>().sprite = isSpoken ? pictureCharacter0[0] : pictureCharacterNothing;
+        imageCharacterRight.GetComponent<Image>().sprite = isSpoken && GameData.chapterNum >= 2 ? pictureCharacter1[0] : pictureCharacterNothing;
+
+        // Only reading on counts: a return from another scene shows the last line again.
+        if (StoryManager.messageDidRead) { return; }
+
+        //節の途中の空行は場面転換（第99節はスタッフロール）
+        if (line.Trim() == "" && !isLastLine)
+        {
+            if (GameData.chapterNum == 99) { DispStaffRollStep1(staffRollNum + 1); }
+            else { FadeOutAndIn(); }
+        }
+
+        if (isLastLine) { EndSection(); }
+    }
+
+    //節の始まり：背景・BGM・章タイトル・エンディング
+    void BeginSection()
+    {
+        storyManager.GetComponent<StoryManager>().DispSmallMapWithChapterNum();
+        StoryManager.backImageNumber = StoryManager.currentArea;
+        StartCoroutine(ChangeBackPictureWithDelay(0.5f));
+        StartCoroutine(PlayStoryBGM(1.0f));
+
+        int x = GameData.chapterNum;
+        if (x == 1 || x == 10 || x == 21 || x == 41 || x == 52 || x == 61 || x == 70 || x == 80 || x == 91)
+        {
+            DispChapterTitleStep1(x / 10);
+        }
+        if (x == 99) { DispEndingStep1(); }
+    }
+
+    //節の最後の行：スキップした時と同じ処理
+    void EndSection()
+    {
+        int x = GameData.chapterNum;
+        if (x == 2)
+        {
+            GameData.itemList[0] = 9;
+            GameData.itemList[1] = 9;
+            GameData.itemList[2] = 7;
+            GameData.itemList[3] = 5;
+            storyManager.GetComponent<StoryManager>().DispCharacterStatus();
+        }
+        if (x == 14 || x == 24 || x == 41 || x == 52 || x == 61 || x == 62 || x == 63 || x == 75 || x == 82 || x == 93)
+        {
+            RecoveryAllStep1(0.5f);
+        }
+        if (x == 99) { DispTitleButton(); }
+
+        //戦闘のない節は次の節へ
+        if (x == 24 || x == 61 || x == 62 || x == 64 || x == 75 || x == 82 || x == 94 || x == 95 || x == 97)
+        {
+            JumpChapter();
+            DispCharaImage();
         }
     }
 

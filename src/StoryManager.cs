@@ -956,7 +956,7 @@ public class StoryManager : MonoBehaviour
     }
 
     //章番号に伴って位置をサジェストする
-    void DispSmallMapWithChapterNum()
+    public void DispSmallMapWithChapterNum()
     {
         //first area
         if (GameData.chapterNum >= 1 && GameData.chapterNum <= 4) { currentArea = 0; }
