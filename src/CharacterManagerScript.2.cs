@@ -21,7 +21,7 @@ public partial class CharacterManagerScript : MonoBehaviour
         if (x == 61) { tmp = 62; }
         if (x == 62) { tmp = 64; }
         if (x == 64) { tmp = 70; }
-        if (x == 94) { tmp = 97; }
+        if (x == 95) { tmp = 97; }
         if (x == 97) { tmp= 99; }
 
         GameData.chapterNum = tmp;
