@@ -1752,8 +1752,8 @@ public class EnemyActionManager : MonoBehaviour
 		{
 				battleManager.GetComponent<BattleManager> ().playerLayerLarge.SetActive (false);
 				battleManager.GetComponent<BattleManager> ().UseTurnWaitEnemy ();
-				// The delay is passed as a double; the coroutine is started by name.
-				battleManager.GetComponent<BattleManager> ().StartCoroutine ("TurnWaitRestart", 0.7);
+				// The coroutine is started by name, so the delay must be a float.
+				battleManager.GetComponent<BattleManager> ().StartCoroutine ("TurnWaitRestart", 0.7f);
 		}
 		//騎士団長　雷撃
 
@@ -1840,7 +1840,7 @@ public class EnemyActionManager : MonoBehaviour
 						break;
 				case 2:
 						if (GameData.characterCondition [2, 1] == 0) {
-								battleManager.GetComponent<BattleManager> ().StartCoroutine ("TurnWaitRestart", 0.5);		
+								battleManager.GetComponent<BattleManager> ().StartCoroutine ("TurnWaitRestart", 0.5f);		
 						} else {
 								damageToCharacter = CalculateThunderDamageToCharacter ();
 								EnemyThunderAttackStep3 ();		
@@ -2027,7 +2027,7 @@ public class EnemyActionManager : MonoBehaviour
 						break;
 				case 2:
 						if (GameData.characterCondition [2, 1] == 0) {
-								battleManager.GetComponent<BattleManager> ().StartCoroutine ("TurnWaitRestart", 0.5);		
+								battleManager.GetComponent<BattleManager> ().StartCoroutine ("TurnWaitRestart", 0.5f);		
 						} else {
 								DragonBlessStep3 ();		
 						}

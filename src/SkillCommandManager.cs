@@ -1265,10 +1265,10 @@ public class SkillCommandManager : MonoBehaviour
         }
 
         //オーバードライブステートが有効か確認
-        if (GameData.characterCondition[0, 13] == 1)
+        if (GameData.characterCondition[BattleManager.activeCharacter, 13] == 1)
         {
             turnSpikeShave = 1000;
-            GameData.characterCondition[0, 13] = 0;
+            GameData.characterCondition[BattleManager.activeCharacter, 13] = 0;
         }
         SoundManager.Instance.PlaySE((int)SoundManager.SE.Down);
         // Clearing tw_comp_enemy stops the target counting as ready after its gauge drops.

@@ -4,7 +4,7 @@ public class battleBackImageScript : MonoBehaviour
 {
 	public Sprite pic;
 	GameObject battleManager;
-	public Sprite[] pictureBattleBackImage = new Sprite[11];
+	public Sprite[] pictureBattleBackImage = new Sprite[12];
 
 	void Start ()
 	{ 
@@ -22,7 +22,7 @@ public class battleBackImageScript : MonoBehaviour
 	}
 	/// <summary>
 	/// Maps the chapter to a sprite index. Unlisted chapters fall back to 0. Chapter 14 maps to 11,
-	/// which is outside the default array of 11 sprites unless more are assigned in the inspector.
+	/// the last of the 12 sprites.
 	/// </summary>
 	public void SetBattleBackImage(){
 		int imageNum;
