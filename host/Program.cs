@@ -46,6 +46,10 @@ public static class Host
 		{
 			("CustomizeManager", new[] { typeof(CustomizeManager) }),
 		},
+		["SceneOption"] = new[]
+		{
+			("OptionManager", new[] { typeof(OptionManager) }),
+		},
 	};
 
 	// Drops everything and loads the title, as a new start of the program does.
@@ -96,7 +100,7 @@ public static class Host
 		Engine.Tap();
 	}
 
-	// The scene's name, each active object with text, then the active buttons (named button… or …Button).
+	// The scene's name, each active object with text, then the active buttons (a name with "button").
 	public static string Screen()
 	{
 		StringBuilder screen = new StringBuilder("[" + Engine.sceneName + "]\n");
@@ -108,7 +112,7 @@ public static class Host
 			{
 				screen.Append(o.name + ": " + text.text.Replace("\r\n", " / ").Replace("\n", " / ") + "\n");
 			}
-			if (o.name.StartsWith("button") || o.name.EndsWith("Button")) { buttons.Add(o.name); }
+			if (o.name.Contains("button", StringComparison.OrdinalIgnoreCase)) { buttons.Add(o.name); }
 		}
 		return screen.Append("buttons: " + string.Join(" ", buttons) + "\n").ToString();
 	}

@@ -244,7 +244,7 @@ namespace UnityEngine
 				if (field.FieldType.IsArray)
 				{
 					Array array = (Array)field.GetValue(behaviour);
-					for (int i = 0; array != null && i < array.Length; i++)
+					for (int i = 0; array != null && array.Rank == 1 && i < array.Length; i++)
 					{
 						if (array.GetValue(i) == null) { array.SetValue(Placeholder(field.FieldType.GetElementType(), field.Name + "[" + i + "]"), i); }
 					}
