@@ -174,7 +174,7 @@ public partial class CharacterManagerScript : MonoBehaviour
         if (StoryManager.messageDidRead) { return; }
 
         //節の途中の空行は場面転換（第99節はスタッフロール）
-        if (line.Trim() == "" && !isLastLine)
+        if (line.Trim() == "" && StoryManager.currentMessageLine > 0 && !isLastLine)
         {
             if (GameData.chapterNum == 99) { DispStaffRollStep1(staffRollNum + 1); }
             else { FadeOutAndIn(); }
@@ -197,6 +197,13 @@ public partial class CharacterManagerScript : MonoBehaviour
             DispChapterTitleStep1(x / 10);
         }
         if (x == 99) { DispEndingStep1(); }
+
+        //簡単：規定の戦闘数に達したら全回復
+        if (GameData.gameDifficulty == -1 && GameData.battleCountRest == 0)
+        {
+            RecoveryAllStep1(0.5f);
+            GameData.battleCountRest = 3;
+        }
     }
 
     //節の最後の行：スキップした時と同じ処理
