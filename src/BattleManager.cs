@@ -1332,6 +1332,8 @@ public class BattleManager : MonoBehaviour
             case -1:
                 GameData.batteResult[0, 0]++;
                 GameData.batteResult[0, 1]++;
+                //全回復までの戦闘数を減らします
+                GameData.battleCountRest--;
                 break;
             case 0:
                 GameData.batteResult[1, 0]++;
