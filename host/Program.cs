@@ -100,7 +100,7 @@ public static class Host
 		Engine.Tap();
 	}
 
-	// The scene's name, each active object with text, then the active buttons (a name with "button").
+	// The scene's name, each active object with text, then the active buttons (script-less objects named …button…).
 	public static string Screen()
 	{
 		StringBuilder screen = new StringBuilder("[" + Engine.sceneName + "]\n");
@@ -112,7 +112,7 @@ public static class Host
 			{
 				screen.Append(o.name + ": " + text.text.Replace("\r\n", " / ").Replace("\n", " / ") + "\n");
 			}
-			if (o.name.Contains("button", StringComparison.OrdinalIgnoreCase)) { buttons.Add(o.name); }
+			if (o.name.Contains("button", StringComparison.OrdinalIgnoreCase) && o.GetComponents<MonoBehaviour>().Length == 0) { buttons.Add(o.name); }
 		}
 		return screen.Append("buttons: " + string.Join(" ", buttons) + "\n").ToString();
 	}

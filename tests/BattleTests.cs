@@ -73,6 +73,9 @@ public class BattleTests : GameTest
 		Host.Wait(2.1f);
 		Assert.Contains("♪ bgmClips[2]", output.ToString());
 		Assert.Equal(1, GameData.characterCondition[2, 1]);
+
+		LoadBattle(14);
+		Assert.Same(Get<battleBackImageScript>("BattleBackImage").pictureBattleBackImage[11], Obj("imageBattleBack").GetComponent<Image>().sprite);
 	}
 
 	[Fact]
@@ -202,6 +205,18 @@ public class BattleTests : GameTest
 		Host.Wait(1.8f);
 		Assert.Equal("肉食ウサギの動きを鈍らせた！", Message);
 		Assert.Equal(300, BattleManager.tw_Enemy[0]);
+
+		// In overdrive her spike takes a whole gauge.
+		GameData.characterParameter[1, 9] = 200;
+		WaitForTurn(1);
+		Host.Press("BattleManager", "PushOverDriveButton");
+		Host.Wait(1.1f);
+		BattleManager.tw_Enemy[0] = 600;
+		UseSkill(4);
+		Host.Press("TargetButtonManager", "PushButtonTargetEnemy0");
+		Host.Wait(1.2f);
+		Assert.Equal(-400, BattleManager.tw_Enemy[0]);
+		Assert.Equal(0, GameData.characterCondition[1, 13]);
 	}
 
 	[Fact]
@@ -334,6 +349,25 @@ public class BattleTests : GameTest
 		Host.Wait(2.2f);
 		Assert.Equal("パーティ全員のHP・MPが回復！", Message);
 		Assert.Equal(100, GameData.characterParameter[0, 0]);
+	}
+
+	[Fact]
+	public void DivineShieldAbsorbsTheEnemiesAttacksAndTheBattleGoesOn()
+	{
+		GameData.characterParameter[0, 9] = 200;
+		StartBattle(81, 0);
+		Host.Press("BattleManager", "PushOverDriveButton");
+		Host.Wait(1.1f);
+		Host.Press("BattleManager", "PushOverDriveAttack");
+		Assert.Equal("フォルテ「あたしが止めるんだ！」", Message);
+		Host.Wait(1.6f);
+		Assert.Equal("パーティの周囲に光の壁が出現した。", Message);
+		Assert.Equal(80, GameData.characterCondition[0, 9]);
+
+		for (int e = 0; e < 5; e++) { GameData.enemyParameter[e, 8] = 30; }
+		WaitUntil(() => Message.EndsWith("の攻撃！") || Message.EndsWith("は狙い撃った！"), 20f);
+		WaitUntil(() => Message == "行動を選択", 20f);
+		Assert.All(new[] { 0, 1, 2 }, i => Assert.Equal(GameData.characterParameter[i, 1], GameData.characterParameter[i, 0]));
 	}
 
 	[Fact]
