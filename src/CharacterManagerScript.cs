@@ -67,9 +67,6 @@ public partial class CharacterManagerScript : MonoBehaviour
 
     int staffRollNum;
 
-    // The section whose beginning has been presented, so each section begins once.
-    static int presentedChapterNum;
-
 
 
     // Use this for initialization
@@ -158,12 +155,8 @@ public partial class CharacterManagerScript : MonoBehaviour
         string line = StoryManager.storyMessageArray[StoryManager.currentMessageLine];
         bool isLastLine = StoryManager.currentMessageLine == StoryManager.storyMessageArray.Length - 1;
 
-        //節の始まり
-        if (presentedChapterNum != GameData.chapterNum)
-        {
-            presentedChapterNum = GameData.chapterNum;
-            BeginSection();
-        }
+        //節の始まり（最初の行）
+        if (StoryManager.currentMessageLine == 0) { BeginSection(); }
 
         //セリフ「」と心の声（）はキャラクターを表示、地の文と空行は消す
         bool isSpoken = line.StartsWith("「") || line.StartsWith("（");

@@ -441,7 +441,11 @@ public class BattleTests : GameTest
 		GameData.characterParameter[0, 0] = 1;
 		GameData.characterParameter[0, 8] = 1;
 		GameData.itemList = new[] { 0, 0, 0, 0 };
-		LoadBattle(1);
+		Host.Press("TitleManager", "PushStartButton");
+		Host.Wait(1.2f);
+		Host.Press("StoryManager", "pushButtonToBattle");
+		Host.Wait(2.6f);
+		Assert.Equal("BattleScene", Engine.sceneName);
 		Obj("buttonToStory").SetActive(false);
 		WaitUntil(() => Message == "パーティは全滅した……。", 30f);
 		Host.Wait(3.1f);
@@ -455,6 +459,10 @@ public class BattleTests : GameTest
 		Host.Wait(2.1f);
 		Assert.Equal("StoryScene", Engine.sceneName);
 		Assert.Equal(1, GameData.chapterNum);
+		Assert.Equal("「こらぁぁぁ！！\n　あたしの荷物返せぇぇー！！」", TextOf("textMessage"));
+		Host.Wait(0.6f);
+		Assert.Equal(0, StoryManager.backImageNumber);
+		Assert.Same(Get<BackGroundManager>("BackGroundManager").pictureBackGround[0], Obj("imageBackGround").GetComponent<Image>().sprite);
 	}
 
 	[Fact]
