@@ -4,22 +4,12 @@ using Xunit;
 
 public class CustomizeTests : GameTest
 {
-	void OpenCustomize()
-	{
-		GameData.chapterNum = 3;
-		StoryManager.messageDidRead = true;
-		Engine.LoadScene("StoryScene");
-		Engine.RunFrames(1);
-		Host.Press("StoryManager", "pushButtonToCustomize");
-		Host.Wait(0.1f);
-	}
-
 	[Fact]
 	public void ChoosingACharacterShowsItsPointsAndTree()
 	{
 		GameData.skillPoint = new[] { 2, 0, 1 };
 		GameData.playerSkillList[2, 0] = 2;
-		OpenCustomize();
+		PressOnStoryMenu("pushButtonToCustomize");
 		Assert.Equal("2", TextOf("skillPointLabel"));
 
 		Host.Press("CustomizeManager", "CharacterSelect2Event");
@@ -37,7 +27,7 @@ public class CustomizeTests : GameTest
 	{
 		GameData.skillPoint = new[] { 1, 0, 2 };
 		GameData.playerSkillList[2, 9] = 1;
-		OpenCustomize();
+		PressOnStoryMenu("pushButtonToCustomize");
 		Host.Press("CustomizeManager", "CharacterSelect2Event");
 		Assert.False(Obj("customizeButtons[1]").activeSelf);
 
@@ -75,7 +65,7 @@ public class CustomizeTests : GameTest
 	public void DebugSetsEverySkillToItsMaximumAndAddsFormationExperience()
 	{
 		Host.Press("TitleManager", "PushDebugButton");
-		OpenCustomize();
+		PressOnStoryMenu("pushButtonToCustomize");
 		Assert.True(Obj("buttonDebug").activeSelf);
 		Host.Press("CustomizeManager", "PushButtonDebug");
 		CustomizeManager customize = Get<CustomizeManager>("CustomizeManager");
@@ -91,7 +81,7 @@ public class CustomizeTests : GameTest
 	[Fact]
 	public void BackFadesOutAndReturnsToTheStoryMenu()
 	{
-		OpenCustomize();
+		PressOnStoryMenu("pushButtonToCustomize");
 		Host.Press("CustomizeManager", "PushButtonToStory");
 		Assert.True(Obj("imageOver").activeSelf);
 		Host.Wait(0.4f);

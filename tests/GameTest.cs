@@ -61,6 +61,17 @@ public abstract class GameTest : IDisposable
 		return Obj(name).GetComponent<Text>().text;
 	}
 
+	// Section 3's command menu, as after its text, then a press of one of its buttons.
+	protected static void PressOnStoryMenu(string method)
+	{
+		GameData.chapterNum = 3;
+		StoryManager.messageDidRead = true;
+		Engine.LoadScene("StoryScene");
+		Engine.RunFrames(1);
+		Host.Press("StoryManager", method);
+		Host.Wait(0.1f);
+	}
+
 	// Runs frames until the condition holds, failing after the given time.
 	protected static void WaitUntil(Func<bool> condition, float seconds)
 	{

@@ -6,20 +6,10 @@ using Xunit;
 
 public class OptionTests : GameTest
 {
-	void OpenOptions()
-	{
-		GameData.chapterNum = 3;
-		StoryManager.messageDidRead = true;
-		Engine.LoadScene("StoryScene");
-		Engine.RunFrames(1);
-		Host.Press("StoryManager", "pushButtonToOption");
-		Host.Wait(0.1f);
-	}
-
 	[Fact]
 	public void EasyDifficultyIsShownUsedInBattleAndSaved()
 	{
-		OpenOptions();
+		PressOnStoryMenu("pushButtonToOption");
 		Assert.StartsWith("難易度：普通", TextOf("textMessage"));
 		Host.Press("OptionManager", "PushDifficultyButton0");
 		Assert.Equal(-1, GameData.gameDifficulty);
@@ -37,7 +27,7 @@ public class OptionTests : GameTest
 		Assert.Equal(14, GameData.enemyParameter[0, 4]);
 
 		Restart();
-		OpenOptions();
+		PressOnStoryMenu("pushButtonToOption");
 		Host.Press("OptionManager", "PushDifficultyButton2");
 		Assert.StartsWith("難易度：難しい", TextOf("textMessage"));
 		GameData.chapterNum = 1;
@@ -49,7 +39,7 @@ public class OptionTests : GameTest
 	[Fact]
 	public void FastMessageSpeedTypesTheStoryFaster()
 	{
-		OpenOptions();
+		PressOnStoryMenu("pushButtonToOption");
 		Host.Press("OptionManager", "PushMessageSpeedButton2");
 		Assert.Equal(0.02f, GameData.intervalForCharacterDisplay);
 		Assert.Contains("文字の速さ：速い", TextOf("textMessage"));
@@ -67,7 +57,7 @@ public class OptionTests : GameTest
 	[Fact]
 	public void MuteSilencesBgmAndSeUntilPressedAgain()
 	{
-		OpenOptions();
+		PressOnStoryMenu("pushButtonToOption");
 		Host.Press("OptionManager", "PushMuteButton");
 		Assert.Contains("音：ミュート", TextOf("textMessage"));
 		SoundManager.Instance.PlaySE(13);
@@ -82,7 +72,7 @@ public class OptionTests : GameTest
 	[Fact]
 	public void BackReturnsToTheStoryMenu()
 	{
-		OpenOptions();
+		PressOnStoryMenu("pushButtonToOption");
 		Host.Press("OptionManager", "PushButtonToStory");
 		Host.Wait(0.1f);
 		Assert.Equal("StoryScene", Engine.sceneName);

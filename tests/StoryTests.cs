@@ -226,14 +226,10 @@ public class StoryTests : GameTest
 	[Fact]
 	public void CustomizeAndOptionsOpenTheirScenes()
 	{
-		OpenSection(3);
-		Host.Press("StoryManager", "pushButtonToCustomize");
-		Host.Wait(0.1f);
+		PressOnStoryMenu("pushButtonToCustomize");
 		Assert.Equal("CustomizeScene", Engine.sceneName);
 
-		OpenSection(3);
-		Host.Press("StoryManager", "pushButtonToOption");
-		Host.Wait(0.1f);
+		PressOnStoryMenu("pushButtonToOption");
 		Assert.Equal("SceneOption", Engine.sceneName);
 	}
 
