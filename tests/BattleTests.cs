@@ -11,9 +11,7 @@ public class BattleTests : GameTest
 	// The battle of a section, loaded as the story loads it.
 	static void LoadBattle(int chapter)
 	{
-		GameData.chapterNum = chapter;
-		Engine.LoadScene("BattleScene");
-		Engine.RunFrames(1);
+		LoadScene("BattleScene", chapter);
 	}
 
 	// A battle where only the actor's gauge runs: the rest of the party and the enemies wait.

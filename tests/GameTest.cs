@@ -61,13 +61,19 @@ public abstract class GameTest : IDisposable
 		return Obj(name).GetComponent<Text>().text;
 	}
 
+	// A scene of that section, loaded as the game loads it, after its first frame.
+	protected static void LoadScene(string scene, int chapter)
+	{
+		GameData.chapterNum = chapter;
+		Engine.LoadScene(scene);
+		Engine.RunFrames(1);
+	}
+
 	// Section 3's command menu, as after its text, then a press of one of its buttons.
 	protected static void PressOnStoryMenu(string method)
 	{
-		GameData.chapterNum = 3;
 		StoryManager.messageDidRead = true;
-		Engine.LoadScene("StoryScene");
-		Engine.RunFrames(1);
+		LoadScene("StoryScene", 3);
 		Host.Press("StoryManager", method);
 		Host.Wait(0.1f);
 	}

@@ -20,9 +20,7 @@ public class OptionTests : GameTest
 		Host.Press("StoryManager", "PushButtonSave");
 		Assert.Contains("難易度\t-1", File.ReadAllText(prefsPath));
 
-		GameData.chapterNum = 1;
-		Engine.LoadScene("BattleScene");
-		Engine.RunFrames(1);
+		LoadScene("BattleScene", 1);
 		Assert.Equal(28, GameData.enemyParameter[0, 1]);
 		Assert.Equal(14, GameData.enemyParameter[0, 4]);
 
@@ -30,9 +28,7 @@ public class OptionTests : GameTest
 		PressOnStoryMenu("pushButtonToOption");
 		Host.Press("OptionManager", "PushDifficultyButton2");
 		Assert.StartsWith("難易度：難しい", TextOf("textMessage"));
-		GameData.chapterNum = 1;
-		Engine.LoadScene("BattleScene");
-		Engine.RunFrames(1);
+		LoadScene("BattleScene", 1);
 		Assert.Equal(30, GameData.enemyParameter[0, 4]);
 	}
 
@@ -44,10 +40,8 @@ public class OptionTests : GameTest
 		Assert.Equal(0.02f, GameData.intervalForCharacterDisplay);
 		Assert.Contains("文字の速さ：速い", TextOf("textMessage"));
 
-		GameData.chapterNum = 4;
 		StoryManager.messageDidRead = false;
-		Engine.LoadScene("StoryScene");
-		Engine.RunFrames(1);
+		LoadScene("StoryScene", 4);
 		Host.Press("StoryManager", "pushMessageTapArea");
 		string line = StoryManager.storyMessageArray[1];
 		Host.Wait(line.Length * 0.02f + 0.05f);
@@ -83,16 +77,12 @@ public class OptionTests : GameTest
 	public void EasyCounterCountsWonBattlesDownAndRecoversThePartyAtZero()
 	{
 		GameData.gameDifficulty = -1;
-		GameData.chapterNum = 3;
-		Engine.LoadScene("StoryScene");
-		Engine.RunFrames(1);
+		LoadScene("StoryScene", 3);
 		Assert.Equal("全回復まであと3戦", TextOf("textBattleCounter"));
 
 		GameData.battleCountRest = 1;
-		GameData.chapterNum = 1;
 		GameData.characterParameter[0, 8] = 15;
-		Engine.LoadScene("BattleScene");
-		Engine.RunFrames(1);
+		LoadScene("BattleScene", 1);
 		for (int e = 0; e < 5; e++) { GameData.enemyParameter[e, 0] = 1; }
 		WaitUntil(() => TextOf("textMessage") == "行動を選択", 10f);
 		Host.Press("BattleManager", "PushAttackButton");

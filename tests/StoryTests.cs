@@ -9,9 +9,7 @@ public class StoryTests : GameTest
 	// Opens the story on a section, as the game does after a battle.
 	void OpenSection(int chapter)
 	{
-		GameData.chapterNum = chapter;
-		Engine.LoadScene("StoryScene");
-		Engine.RunFrames(1);
+		LoadScene("StoryScene", chapter);
 	}
 
 	// Taps through the section until its menu or the next section.
