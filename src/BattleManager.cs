@@ -563,15 +563,15 @@ public class BattleManager : MonoBehaviour
 
         int exp = 0;
         //ターンの進行により獲得経験値を変えます
-        if (battleTurnCount > 700)
+        if (battleTurnCount < 700)
         {
             exp = diffcultyUp;
         }
-        if (battleTurnCount > 500)
+        if (battleTurnCount < 500)
         {
             exp = 3 * diffcultyUp;
         }
-        if (battleTurnCount > 300)
+        if (battleTurnCount < 300)
         {
             exp = 6 * diffcultyUp;
         }

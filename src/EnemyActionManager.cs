@@ -842,13 +842,15 @@ public class EnemyActionManager : MonoBehaviour
 				guardCancelTarget = BattleManager.activeEnemy;
 				Invoke ("ClearBattleTextMessage", 0.9f);
 		
-				// Shield path: the sacrifice flag is dropped here because
-				// CalculateDamageToCharacter, which normally clears it, is not reached.
+				// Shield path: the sacrifice and bleeding flags are dropped here because
+				// CalculateDamageToCharacter and EnemyNormalAttackStep2, which normally clear them,
+				// are not reached.
 				if (GameData.characterCondition [0, 9] > 0) {
 						//捨て身フラグを下ろす
 						if (sacrificeAttackFlag) {
 								sacrificeAttackFlag = false;
 						}
+						bleedingAttackFlag = false;
 				
 						Invoke ("DevineShieldEffect1", 0.7f);
 
@@ -1188,6 +1190,7 @@ public class EnemyActionManager : MonoBehaviour
 				Debug.Log ("ジャストガード成功判定" + rndJustGuard);
 				if (rndJustGuard < 4) {
 						Debug.Log ("JD成功");
+						bleedingAttackFlag = false;
 						Invoke ("JustGuardStep0", 0.2f);
 				} else {
 						Debug.Log ("JD失敗");

@@ -192,6 +192,7 @@ public class FomationManagerScript : MonoBehaviour
         if (GameData.characterCondition[0, 1] == 0)
         {
             ImageFormation_P0.SetActive(false);
+            barDangerRatoC0.SetActive(false);
         }
         else
         {
@@ -203,6 +204,7 @@ public class FomationManagerScript : MonoBehaviour
         if (GameData.characterCondition[1, 1] == 0)
         {
             ImageFormation_P1.SetActive(false);
+            barDangerRatoC1.SetActive(false);
         }
         else
         {
@@ -214,6 +216,7 @@ public class FomationManagerScript : MonoBehaviour
         if (GameData.characterCondition[2, 1] == 0)
         {
             ImageFormation_P2.SetActive(false);
+            barDangerRatoC2.SetActive(false);
         }
         else
         {

@@ -461,7 +461,7 @@ public class SkillCommandManager : MonoBehaviour
             HealPlayerLayer(0);
             Invoke("PartyHealStep3", 0.3f);
         }
-        else Invoke("PartyHealStep4", 0f);
+        else Invoke("PartyHealStep3", 0f);
     }
     //パーティヒールフラッシュ1
     private void PartyHealStep3()

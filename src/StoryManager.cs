@@ -319,6 +319,9 @@ public class StoryManager : MonoBehaviour
         GameData.chapterNum += 1;
         characterManager.GetComponent<CharacterManagerScript>().DispSmallMap();
 
+        //表示
+        textMessage.text = "1節進めます。";
+
         if (GameData.chapterNum >= 100)
         {
             GameData.chapterNum = 0;
@@ -330,8 +333,6 @@ public class StoryManager : MonoBehaviour
         //章番号表示テキスト更新
         textDebug.GetComponent<Text>().text = "章番号" + GameData.chapterNum;
 
-        //表示
-        textMessage.text = "1節進めます。";
         //新しい章の準備
         currentMessageLine = 0;
         characterManager.GetComponent<CharacterManagerScript>().imageCharacterLeft.SetActive(true);

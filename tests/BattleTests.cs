@@ -383,6 +383,19 @@ public class BattleTests : GameTest
 		Assert.StartsWith("パーティの攻撃力が上昇", TextOf("textFormationDetail"));
 	}
 
+	[Fact]
+	public void FormationExperienceFallsAsTheBattleGoesOn()
+	{
+		// No gauge moves, so the passes go on: 100 at 12, then 200 each at 6, 3 and 1, then none.
+		for (int i = 0; i < 3; i++) { GameData.characterParameter[i, 8] = 0; }
+		LoadBattle(1);
+		for (int e = 0; e < 5; e++) { GameData.enemyParameter[e, 8] = 0; }
+		BattleManager.currentFormationNum = 1;
+		int exp = GameData.formationExp[1];
+		Host.Wait(40f);
+		Assert.Equal(exp + 100 * 12 + 200 * 6 + 200 * 3 + 200, GameData.formationExp[1]);
+	}
+
 	[Theory]
 	[InlineData(11, "は眠ってしまった！", 8)]
 	[InlineData(23, "は出血した！", 6)]
