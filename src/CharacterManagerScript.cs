@@ -53,7 +53,7 @@ public partial class CharacterManagerScript : MonoBehaviour
     public Sprite[] namePlates = new Sprite[6];
     public Sprite[] namePlateOthers = new Sprite[20];
 
-    GameObject backGround;
+    GameObject backGroundManager;
     GameObject storyManager;
     GameObject storyText;
 
@@ -76,7 +76,7 @@ public partial class CharacterManagerScript : MonoBehaviour
         imageCharacterLeft.GetComponent<Image>().sprite = pictureCharacterNothing;
         imageNamePlate.GetComponent<Image>().sprite = namePlateOthers[0];
 
-        backGround = GameObject.Find("BackGroundManager");
+        backGroundManager = GameObject.Find("BackGroundManager");
         storyManager = GameObject.Find("StoryManager");
         storyText = GameObject.Find("StoryTextObject");
 
@@ -284,7 +284,7 @@ public partial class CharacterManagerScript : MonoBehaviour
     IEnumerator ChangeBackPictureWithDelay(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        backGround.GetComponent<BackGroundManager>().SetBackImageFromBackNum();
+        backGroundManager.GetComponent<BackGroundManager>().SetBackImageFromBackNum();
     }
 
 

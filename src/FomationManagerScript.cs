@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// This class shows the party formation panel. It computes each formation's effect text, moves the
-/// three party icons to that formation's positions over MOVE_TIME frames, and fills the per-member
+/// three party icons to that formation's positions over moveTime frames, and fills the per-member
 /// bars.
 /// </summary>
 public class FomationManagerScript : MonoBehaviour
@@ -38,7 +38,7 @@ public class FomationManagerScript : MonoBehaviour
     private float p2_move_x;
     private float p2_move_y;
     //陣形変化の移動時間
-    private float MOVE_TIME;
+    private float moveTime;
 
     //陣形変化後の座標//
     private Vector3 player0_movedPos;
@@ -69,12 +69,12 @@ public class FomationManagerScript : MonoBehaviour
 
 
         //前回の位置から移動
-        if (MOVE_TIME <= 0)
+        if (moveTime <= 0)
         {
             ImageFormation_P0.GetComponent<RectTransform>().position = player0_movedPos;
             ImageFormation_P1.GetComponent<RectTransform>().position = player1_movedPos;
             ImageFormation_P2.GetComponent<RectTransform>().position = player2_movedPos;
-            MOVE_TIME = 0;
+            moveTime = 0;
         }
         else
         {
@@ -83,7 +83,7 @@ public class FomationManagerScript : MonoBehaviour
             ImageFormation_P0.GetComponent<RectTransform>().position += new Vector3(-p0_move_x, -p0_move_y, 1f);
             ImageFormation_P1.GetComponent<RectTransform>().position += new Vector3(-p1_move_x, -p1_move_y, 1f);
             ImageFormation_P2.GetComponent<RectTransform>().position += new Vector3(-p2_move_x, -p2_move_y, 1f);
-            MOVE_TIME--;
+            moveTime--;
         }
     }
 
@@ -119,10 +119,10 @@ public class FomationManagerScript : MonoBehaviour
         //メインコマンド時に陣形ボタンを非表示にするため
         if (BattleManager.currentFormationNum > 0)
         {
-            int destructIndex = BattleManager.currentFormationNum - 1;
-            battleManager.GetComponent<BattleManager>().buttonSubCommand[destructIndex].SetActive(false);
-            battleManager.GetComponent<BattleManager>().textSubCommand[destructIndex].SetActive(false);
-            battleManager.GetComponent<BattleManager>().textSubCommandMini[destructIndex].SetActive(false);
+            int currentFormationIndex = BattleManager.currentFormationNum - 1;
+            battleManager.GetComponent<BattleManager>().buttonSubCommand[currentFormationIndex].SetActive(false);
+            battleManager.GetComponent<BattleManager>().textSubCommand[currentFormationIndex].SetActive(false);
+            battleManager.GetComponent<BattleManager>().textSubCommandMini[currentFormationIndex].SetActive(false);
         }
         if (BattleManager.currentFormationNum == 0)
         {
@@ -172,8 +172,8 @@ public class FomationManagerScript : MonoBehaviour
             BattleManager.currentFormationNum = 0;
         }
         battleManager.GetComponent<BattleManager>().buttonCancel.SetActive(false);
-        // MOVE_TIME must be set before DispFormation, because the step sizes are divided by it.
-        MOVE_TIME = 20f;
+        // moveTime must be set before DispFormation, because the step sizes are divided by it.
+        moveTime = 20f;
         //現在の位置を開始座標に設定
         player0_startPos = ImageFormation_P0.GetComponent<RectTransform>().position;
         player1_startPos = ImageFormation_P1.GetComponent<RectTransform>().position;
@@ -381,16 +381,16 @@ public class FomationManagerScript : MonoBehaviour
 
         //陣形移動量の計算//
         //移動量 = 経過地にしていする位置 ÷ 
-        p0_move_x = (player0_startPos.x - player0_movedPos.x) / MOVE_TIME;
-        p0_move_y = (player0_startPos.y - player0_movedPos.y) / MOVE_TIME;
+        p0_move_x = (player0_startPos.x - player0_movedPos.x) / moveTime;
+        p0_move_y = (player0_startPos.y - player0_movedPos.y) / moveTime;
         Debug.Log("P0移動量：" + p0_move_x + " , " + p0_move_y);
 
-        p1_move_x = (player1_startPos.x - player1_movedPos.x) / MOVE_TIME;
-        p1_move_y = (player1_startPos.y - player1_movedPos.y) / MOVE_TIME;
+        p1_move_x = (player1_startPos.x - player1_movedPos.x) / moveTime;
+        p1_move_y = (player1_startPos.y - player1_movedPos.y) / moveTime;
         Debug.Log("P1移動量：" + p1_move_x + " , " + p1_move_y);
 
-        p2_move_x = (player2_startPos.x - player2_movedPos.x) / MOVE_TIME;
-        p2_move_y = (player2_startPos.y - player2_movedPos.y) / MOVE_TIME;
+        p2_move_x = (player2_startPos.x - player2_movedPos.x) / moveTime;
+        p2_move_y = (player2_startPos.y - player2_movedPos.y) / moveTime;
         Debug.Log("P2移動量：" + p2_move_x + " , " + p2_move_y);
 
         // The 0.3 s wait lets the icons start moving before the lines and bars change.
@@ -453,18 +453,18 @@ public class FomationManagerScript : MonoBehaviour
             default:
                 // With no formation, the share is split evenly among living members. If none are
                 // alive, this divides by zero.
-                int exitCmnd = 0;
+                int aliveCount = 0;
                 for (int i = 0; i < 3; i++)
                 {
                     if (GameData.characterCondition[i, 1] == 1)
                     {
-                        exitCmnd++;//生存コマンドの加算
+                        aliveCount++;//生存コマンドの加算
                     }
                 }
-                Debug.Log("戦闘可能な味方の数：" + exitCmnd);
-                rate_p0 = 1f / exitCmnd;
-                rate_p1 = 1f / exitCmnd;
-                rate_p2 = 1f / exitCmnd;
+                Debug.Log("戦闘可能な味方の数：" + aliveCount);
+                rate_p0 = 1f / aliveCount;
+                rate_p1 = 1f / aliveCount;
+                rate_p2 = 1f / aliveCount;
                 break;
         }
 
@@ -558,19 +558,19 @@ public class FomationManagerScript : MonoBehaviour
         float rate_p2 = 0.0f;
 
       
-        int exitCmnd = 0;
+        int aliveCount = 0;
         for (int i = 0; i < 3; i++)
         {
             if (GameData.characterCondition[i, 1] == 1)
             {
-                exitCmnd++;//生存コマンドの加算
+                aliveCount++;//生存コマンドの加算
             }
         }
-        Debug.Log("戦闘可能な味方の数：" + exitCmnd);
+        Debug.Log("戦闘可能な味方の数：" + aliveCount);
         // If no member is alive, this divides by zero and the bars get an infinite fill.
-        rate_p0 = 1f / exitCmnd;
-        rate_p1 = 1f / exitCmnd;
-        rate_p2 = 1f / exitCmnd;
+        rate_p0 = 1f / aliveCount;
+        rate_p1 = 1f / aliveCount;
+        rate_p2 = 1f / aliveCount;
         
 
         //取得値に応じて、配置線の出力を代入//
