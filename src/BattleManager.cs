@@ -32,9 +32,9 @@ public class BattleManager : MonoBehaviour
     public static int targetCharacterBySystem = 0;
 
     //内部変数です
-    private const int TURNWAIT_MAX = 1000;
+    public const int TURNWAIT_MAX = 1000;
     private int battleTurnCount;
-    private int adgMPrecovery;
+    private int guardMPRecovery;
     private GameObject chapterManager;
     private GameObject skillManager;
     private GameObject damageManager;
@@ -43,7 +43,7 @@ public class BattleManager : MonoBehaviour
     private GameObject enemyAction;
     private GameObject targetButtons;
     private GameObject battleItemManager;
-    private GameObject skillCommandMangaer;
+    private GameObject skillCommandManager;
     private int[] speedOfCharacter = new int[3];
     private float activeCardPosX;
     private float[] commandPosX = new float[4];
@@ -52,13 +52,13 @@ public class BattleManager : MonoBehaviour
     private float damageEnemyPosXPlus;
     private float damageEnemyPosYPlus;
     private bool isEnemyDead;
-    private float deadEnemyPosY;
+    private float deadEnemyFadeCount;
     private Vector3 deadEnemyCardPos;
     private int deadEnemyNum;
     private float deadEnemyAlpha = 1f;
 
     //デバッグ用変数
-    private int DEBUG_BUTTON_COUNT;
+    private int debugButtonCount;
 
     //Inspector紐付けです
     public GameObject textMessage;
@@ -130,7 +130,7 @@ public class BattleManager : MonoBehaviour
         formationManager = GameObject.Find("FormationManager");
         targetButtons = GameObject.Find("TargetButtonManager");
         battleItemManager = GameObject.Find("BattleItemManager");
-        skillCommandMangaer = GameObject.Find("SkillCommandManager");
+        skillCommandManager = GameObject.Find("SkillCommandManager");
 
         //オブジェクトのActive設定です
         HiddenObjectOfBattleStart();
@@ -237,9 +237,9 @@ public class BattleManager : MonoBehaviour
         DispDebugData();
         SoundManager.Instance.PlaySE(13);
 
-        DEBUG_BUTTON_COUNT++;
+        debugButtonCount++;
         // The story button appears on the seventh press of the debug button or later.
-        if (DEBUG_BUTTON_COUNT >= 7)
+        if (debugButtonCount >= 7)
         {
             buttonToStory.SetActive(true);
         }
@@ -288,16 +288,16 @@ public class BattleManager : MonoBehaviour
     void Update()
     {
         //アーデンのMP自然回復の処理です
-        if (adgMPrecovery > 0 && GameData.characterParameter[0, 2] < GameData.characterParameter[0, 3])
+        if (guardMPRecovery > 0 && GameData.characterParameter[0, 2] < GameData.characterParameter[0, 3])
         {
             GameData.characterParameter[0, 2]++;
-            adgMPrecovery--;
+            guardMPRecovery--;
             DispPlayerStatus();
 
             if (GameData.characterParameter[0, 2] >= GameData.characterParameter[0, 3])
             {
                 GameData.characterParameter[0, 2] = GameData.characterParameter[0, 3];
-                adgMPrecovery = 0;
+                guardMPRecovery = 0;
             }
         }
 
@@ -336,9 +336,9 @@ public class BattleManager : MonoBehaviour
                 deadEnemyCardPos.y -= 0.06f;
             }
 
-            // deadEnemyPosY starts at 30 and drops 1.5 per frame, so the fade lasts 20 frames. In
+            // deadEnemyFadeCount starts at 30 and drops 1.5 per frame, so the fade lasts 20 frames. In
             // that time alpha drops from 1 to 0 at 0.05 per frame.
-            deadEnemyPosY -= 1.5f;
+            deadEnemyFadeCount -= 1.5f;
             deadEnemyAlpha -= 0.05f;
 
             if (GameData.enemyParameter[targetEnemy, 14] < 100)
@@ -350,7 +350,7 @@ public class BattleManager : MonoBehaviour
                     = new Vector3(deadEnemyCardPos.x, deadEnemyCardPos.y, 1f);
             imageEnemyCard[targetEnemy].GetComponent<Image>().color
                     = new Color(1f, 1f, 1f, deadEnemyAlpha);
-            if (deadEnemyPosY <= 0f)
+            if (deadEnemyFadeCount <= 0f)
             {
                 isEnemyDead = false;
             }
@@ -710,10 +710,10 @@ public class BattleManager : MonoBehaviour
             // The MP refill grows with the square of the skill level. Example: level 3 gives 3 × 3
             // × 2 = 18. It is capped to the MP missing right now, and Update pays it back at 1 MP
             // per frame.
-            adgMPrecovery = GameData.playerSkillList[0, 13] * GameData.playerSkillList[0, 13] * 2;
-            if (GameData.characterParameter[0, 3] - GameData.characterParameter[0, 2] < adgMPrecovery)
+            guardMPRecovery = GameData.playerSkillList[0, 13] * GameData.playerSkillList[0, 13] * 2;
+            if (GameData.characterParameter[0, 3] - GameData.characterParameter[0, 2] < guardMPRecovery)
             {
-                adgMPrecovery = GameData.characterParameter[0, 3] - GameData.characterParameter[0, 2];
+                guardMPRecovery = GameData.characterParameter[0, 3] - GameData.characterParameter[0, 2];
             }
         }
     }
@@ -811,13 +811,13 @@ public class BattleManager : MonoBehaviour
         switch (activeCharacter)
         {
             case 0:
-                skillCommandMangaer.GetComponent<SkillCommandManager>().DevineShieldStep1();
+                skillCommandManager.GetComponent<SkillCommandManager>().DevineShieldStep1();
                 break;
             case 1:
-                skillCommandMangaer.GetComponent<SkillCommandManager>().InfinitySwordStep1();
+                skillCommandManager.GetComponent<SkillCommandManager>().InfinitySwordStep1();
                 break;
             case 2:
-                skillCommandMangaer.GetComponent<SkillCommandManager>().ElixirStep1();
+                skillCommandManager.GetComponent<SkillCommandManager>().ElixirStep1();
                 break;
             default:
                 break;
@@ -1274,8 +1274,7 @@ public class BattleManager : MonoBehaviour
     {
         for (int x = 0; x < 3; x++)
         {
-            // Dividing by 1000 matches TURNWAIT_MAX, so a full gauge fills the bar completely.
-            imageTWbar[x].GetComponent<Image>().fillAmount = tw_Player[x] / 1000f;
+            imageTWbar[x].GetComponent<Image>().fillAmount = (float)tw_Player[x] / TURNWAIT_MAX;
         }
 
         if (GameData.debugModeFlag)
@@ -1365,8 +1364,7 @@ public class BattleManager : MonoBehaviour
     {
         // The chapter advances before the return button appears, so the story scene opens on the
         // next chapter.
-        int currentChapterNum = GameData.chapterNum;
-        chapterManager.GetComponent<ChapterManager>().PlusChapterNum(currentChapterNum);
+        chapterManager.GetComponent<ChapterManager>().PlusChapterNum(GameData.chapterNum);
         buttonToStory.SetActive(true);
     }
 
@@ -1477,7 +1475,7 @@ public class BattleManager : MonoBehaviour
             // This bonus applies once, at battle start. Example: skill level 2 gives (30 + 5) /
             // 100 = 0.35, which adds 350 to the gauge. The int cast drops any fraction.
             float playerBonus = (15 * GameData.playerSkillList[1, 16] + 5) / 100f;
-            tw_Player[1] += (int)(1000 * playerBonus);
+            tw_Player[1] += (int)(TURNWAIT_MAX * playerBonus);
         }
 
         //戦闘開始メッセージを表示させます
@@ -1643,7 +1641,7 @@ public class BattleManager : MonoBehaviour
         //ダメージ計算は攻撃演出の直後に行う
         damageManager.GetComponent<DamageManagerScript>().GetDamageNormalAttack();
         // Damage is calculated now, at 0 s. The hit effect comes at 0.4 s, the number at 0.7 s and
-        // the message at 1.0 s, and all of them read damageToEnemy.
+        // the message at 1.0 s; the number and the message read damageToEnemy.
         Invoke("NormalAttackStep2", 0.4f);
         textMessage.GetComponent<Text>().text = GameData.characterName[activeCharacter] + "の攻撃！";
         StartCoroutine("ClearTextMessage", 0.7f);
@@ -1757,7 +1755,7 @@ public class BattleManager : MonoBehaviour
             // The enemy is marked dead at once, so the gauge loop skips it. The sound and removal
             // come at 0.4 s and the defeat message at 0.7 s.
             firstBadConditionFlagToEnemy = false;
-            deadEnemyPosY = 30f;
+            deadEnemyFadeCount = 30f;
             deadEnemyAlpha = 1f;
             deadEnemyCardPos = imageEnemyCard[targetEnemy].GetComponent<Transform>().position;
             Invoke("DispEnemyDeadMessage", 0.7f);
@@ -1789,22 +1787,22 @@ private void DispDamageToEnemyMessage()
     DispEnemyHPbar();
     StartCoroutine("ClearTextMessage", 0.6f);
 
-    float conditionDigit = 0f;
+    float conditionMessageDelay = 0f;
     if (firstBadConditionFlagToEnemy == true)
     {
         if (GameData.enemyParameter[targetEnemy, 9] == 1)
         {
-            conditionDigit = 0.7f;
+            conditionMessageDelay = 0.7f;
             //もし状態異常時をtrueとしていた場合はtrueのままだと、
             //効果時間中に再度諸状態異常攻撃を受けた場合の火傷、凍傷の付与効果が起きないため
             //ここでfalseに戻しておきます
             firstBadConditionFlagToEnemy = false;
             switch (battleSubCommandActNum)
             {
-                case 0: //火傷
+                case (int)battleSubCommand.Fire: //火傷
                     Invoke("DispDelayMessageOfBurn", 0.9f);
                     break;
-                case 1: //凍傷
+                case (int)battleSubCommand.IceBrust: //凍傷
                     Invoke("DispDelayMessageOfFrostbite", 0.9f);
                     break;
                 default:
@@ -1819,7 +1817,7 @@ private void DispDamageToEnemyMessage()
     if (battleEndFlag == false)
     {
         //戦闘勝利でない場合は再びターンゲージを動かす処理を手動で開始します
-        StartCoroutine("TurnWaitRestart", 1.4f + conditionDigit);
+        StartCoroutine("TurnWaitRestart", 1.4f + conditionMessageDelay);
     }
 }
 
@@ -1954,25 +1952,25 @@ public void SkillActionCharacter0()
     switch (battleSubCommandActNum)
     {
         case 0:
-            skillCommandMangaer.GetComponent<SkillCommandManager>().SetJustGuard();
+            skillCommandManager.GetComponent<SkillCommandManager>().SetJustGuard();
             break;
         case 1:
-            skillCommandMangaer.GetComponent<SkillCommandManager>().DispHealingWindTarget();
+            skillCommandManager.GetComponent<SkillCommandManager>().DispHealingWindTarget();
             break;
         case 2:
-            skillCommandMangaer.GetComponent<SkillCommandManager>().WindGuardStep1();
+            skillCommandManager.GetComponent<SkillCommandManager>().WindGuardStep1();
             break;
         case 3:
-            skillCommandMangaer.GetComponent<SkillCommandManager>().EncourageStep1();
+            skillCommandManager.GetComponent<SkillCommandManager>().EncourageStep1();
             break;
         case 4:
-            skillCommandMangaer.GetComponent<SkillCommandManager>().SetGuardCancel();
+            skillCommandManager.GetComponent<SkillCommandManager>().SetGuardCancel();
             break;
         case 5:
-            skillCommandMangaer.GetComponent<SkillCommandManager>().WindCrothStep1();
+            skillCommandManager.GetComponent<SkillCommandManager>().WindCrothStep1();
             break;
         case 6:
-            skillCommandMangaer.GetComponent<SkillCommandManager>().TurnSlideSelect();
+            skillCommandManager.GetComponent<SkillCommandManager>().TurnSlideSelect();
             break;
         default:
             break;
@@ -1988,10 +1986,10 @@ public void SkillActionCharacter1()
             targetButtons.GetComponent<TargetButtonManager>().DispTargetButtonEnemy(true);
             break;
         case 1:
-            skillCommandMangaer.GetComponent<SkillCommandManager>().DoubleAttackStep1();
+            skillCommandManager.GetComponent<SkillCommandManager>().DoubleAttackStep1();
             break;
         case 2:
-            skillCommandMangaer.GetComponent<SkillCommandManager>().SwordSkillMPRecoveryStep1();
+            skillCommandManager.GetComponent<SkillCommandManager>().SwordSkillMPRecoveryStep1();
             break;
         case 4:
             targetButtons.GetComponent<TargetButtonManager>().DispTargetButtonEnemy(true);
@@ -2006,10 +2004,10 @@ public void SkillActionCharacter2()
 {
     switch (battleSubCommandActNum)
     {
-        case 0:
+        case (int)battleSubCommand.Fire:
             targetButtons.GetComponent<TargetButtonManager>().DispTargetButtonEnemy(true);
             break;
-        case 1:
+        case (int)battleSubCommand.IceBrust:
             targetButtons.GetComponent<TargetButtonManager>().DispTargetButtonEnemy(true);
             break;
         case 2:
@@ -2020,18 +2018,18 @@ public void SkillActionCharacter2()
             // single target.
             if (GameData.playerSkillList[2, 13] >= 3)
             {
-                skillCommandMangaer.GetComponent<SkillCommandManager>().RefreshAllStep1();
+                skillCommandManager.GetComponent<SkillCommandManager>().RefreshAllStep1();
             }
             else
             {
                 targetButtons.GetComponent<TargetButtonManager>().DispUseSkillTarget();
             }
             break;
-        case 4:
-            skillCommandMangaer.GetComponent<SkillCommandManager>().FlameBurstStep1();
+        case (int)battleSubCommand.FrameBurst:
+            skillCommandManager.GetComponent<SkillCommandManager>().FlameBurstStep1();
             break;
         case 5:
-            skillCommandMangaer.GetComponent<SkillCommandManager>().PartyHealStep1();
+            skillCommandManager.GetComponent<SkillCommandManager>().PartyHealStep1();
             break;
         case 6:
             targetButtons.GetComponent<TargetButtonManager>().DispUseSkillTarget();

@@ -933,7 +933,7 @@ public class SkillCommandManager : MonoBehaviour
         battleManager.GetComponent<BattleManager>().UseTurnWait();
         // UseTurnWait resets the caster's gauge first. Then the target is set to a full gauge of
         // 1000, so the target acts next.
-        BattleManager.tw_Player[BattleManager.targetCharacterBySystem] = 1000;
+        BattleManager.tw_Player[BattleManager.targetCharacterBySystem] = BattleManager.TURNWAIT_MAX;
         //サウンド
         SoundManager.Instance.PlaySE((int)SoundManager.SE.Buff);
         //アクティブ表示を非表示にしておく
@@ -1234,8 +1234,8 @@ public class SkillCommandManager : MonoBehaviour
         }
 
         // The gauge is a fill ratio over 1000. A value of 600 fills 60%.
-        battleManager.GetComponent<BattleManager>().imageEnemyTWBar.GetComponent<Image>().fillAmount = (float)BattleManager.tw_Enemy[BattleManager.targetEnemy] / 1000;
-        battleManager.GetComponent<BattleManager>().imageEnemyTWBarBack.GetComponent<Image>().fillAmount = (float)BattleManager.tw_Enemy[BattleManager.targetEnemy] / 1000;
+        battleManager.GetComponent<BattleManager>().imageEnemyTWBar.GetComponent<Image>().fillAmount = (float)BattleManager.tw_Enemy[BattleManager.targetEnemy] / BattleManager.TURNWAIT_MAX;
+        battleManager.GetComponent<BattleManager>().imageEnemyTWBarBack.GetComponent<Image>().fillAmount = (float)BattleManager.tw_Enemy[BattleManager.targetEnemy] / BattleManager.TURNWAIT_MAX;
 
         Invoke("DispValueDownEnemyTW", 0.4f);
 
@@ -1260,21 +1260,21 @@ public class SkillCommandManager : MonoBehaviour
                 break;
             case 3:
                 turnSpikeShave = BattleManager.tw_Enemy[BattleManager.targetEnemy];
-                if (turnSpikeShave > 1000) turnSpikeShave = 1000;
+                if (turnSpikeShave > BattleManager.TURNWAIT_MAX) turnSpikeShave = BattleManager.TURNWAIT_MAX;
                 break;
         }
 
         //オーバードライブステートが有効か確認
         if (GameData.characterCondition[BattleManager.activeCharacter, 13] == 1)
         {
-            turnSpikeShave = 1000;
+            turnSpikeShave = BattleManager.TURNWAIT_MAX;
             GameData.characterCondition[BattleManager.activeCharacter, 13] = 0;
         }
         SoundManager.Instance.PlaySE((int)SoundManager.SE.Down);
         // Clearing tw_comp_enemy stops the target counting as ready after its gauge drops.
         BattleManager.tw_comp_enemy = false;
         BattleManager.tw_Enemy[BattleManager.targetEnemy] -= turnSpikeShave;
-        battleManager.GetComponent<BattleManager>().imageEnemyTWBar.GetComponent<Image>().fillAmount = (float)BattleManager.tw_Enemy[BattleManager.targetEnemy] / 1000;
+        battleManager.GetComponent<BattleManager>().imageEnemyTWBar.GetComponent<Image>().fillAmount = (float)BattleManager.tw_Enemy[BattleManager.targetEnemy] / BattleManager.TURNWAIT_MAX;
     }
 
     //ターンスパイクのメッセージ
