@@ -18,8 +18,8 @@ public class EnemyActionManager : MonoBehaviour
 		int damageToCharacter;
 		int targetCharacterByEnemy = 0;
 		Vector3 AttackEnemyPos;
-		float attackEnemyPosYPlus = 0;
-		float attackEnemyPosYMinus = 0;
+		float attackEnemyPosYDown = 0;
+		float attackEnemyPosYUp = 0;
 		// Use this for initialization
 		void Start ()
 		{
@@ -33,24 +33,24 @@ public class EnemyActionManager : MonoBehaviour
 		{
 				// Card bob. The card moves down 0.02 per frame until 0.25 has been used (about 13
 				// frames). It then moves back up by the same amount, because reaching zero arms
-				// attackEnemyPosYMinus.
-				if (attackEnemyPosYPlus > 0) {
+				// attackEnemyPosYUp.
+				if (attackEnemyPosYDown > 0) {
 						AttackEnemyPos.y = AttackEnemyPos.y - 0.02f;
 						// Position is written from AttackEnemyPos, not read back each frame.
-						// AttackEnemyPos must therefore be captured before attackEnemyPosYPlus is
+						// AttackEnemyPos must therefore be captured before attackEnemyPosYDown is
 						// set.
 						battleManager.GetComponent<BattleManager> ().imageEnemyCard [BattleManager.activeEnemy].GetComponent<Transform> ().position = new Vector3 (AttackEnemyPos.x, AttackEnemyPos.y, 1);
-						attackEnemyPosYPlus = attackEnemyPosYPlus - 0.02f;
-						if (attackEnemyPosYPlus <= 0) {
-								attackEnemyPosYMinus = 0.25f;
+						attackEnemyPosYDown = attackEnemyPosYDown - 0.02f;
+						if (attackEnemyPosYDown <= 0) {
+								attackEnemyPosYUp = 0.25f;
 						}
 				}
-				if (attackEnemyPosYMinus > 0) {
+				if (attackEnemyPosYUp > 0) {
 						AttackEnemyPos.y = AttackEnemyPos.y + 0.02f;
 						battleManager.GetComponent<BattleManager> ().imageEnemyCard [BattleManager.activeEnemy].GetComponent<Transform> ().position = new Vector3 (AttackEnemyPos.x, AttackEnemyPos.y, 1);
-						attackEnemyPosYMinus = attackEnemyPosYMinus - 0.02f;
-						if (attackEnemyPosYMinus <= 0) {
-								attackEnemyPosYMinus = 0;
+						attackEnemyPosYUp = attackEnemyPosYUp - 0.02f;
+						if (attackEnemyPosYUp <= 0) {
+								attackEnemyPosYUp = 0;
 						}
 				}
 
@@ -64,7 +64,7 @@ public class EnemyActionManager : MonoBehaviour
 				// 30 / 100 gives 0.3. The casts make this float division, so a column 1 of 0
 				// yields infinity or NaN rather than an exception. The HP thresholds below compare
 				// against this value.
-				float enemyHPRate = (float)GameData.enemyParameter [BattleManager.activeEnemy, 0] / (float)GameData.enemyParameter [BattleManager.activeEnemy, 1];
+				float enemyHPRate = (float)GameData.enemyParameter [BattleManager.activeEnemy, 0] / GameData.enemyParameter [BattleManager.activeEnemy, 1];
 				Debug.Log ("敵の残り体力：" + enemyHPRate);
 				//生存している味方の数を算出
 				int activePlayerCounter = 0;
@@ -166,7 +166,7 @@ public class EnemyActionManager : MonoBehaviour
 						{
 								if (actionRandom < 10) {
 										// Only guards while column 5 is below 50.
-										// EnemyGuardAciton1 caps column 5 at 50, so once capped
+										// EnemyGuardAction1 caps column 5 at 50, so once capped
 										// this enemy always attacks.
 										if (GameData.enemyParameter [BattleManager.activeEnemy, 5] < 50) {
 												BattleManager.enemyActionNum = 8;
@@ -425,7 +425,7 @@ public class EnemyActionManager : MonoBehaviour
 						EnemyIceBlessStep1 ();
 						break;
 				case 8:	
-						EnemyGuardAciton1 ();
+						EnemyGuardAction1 ();
 						break;
 				case 9:	
 						EnemyMPgainAttack1 ();
@@ -678,7 +678,7 @@ public class EnemyActionManager : MonoBehaviour
 		}
 
 		//エネミー防御
-		void EnemyGuardAciton1 ()
+		void EnemyGuardAction1 ()
 		{
 				//定数初期化処理
 				battleManager.GetComponent<BattleManager> ().textMessage.GetComponent<Text> ().text = GameData.enemyNames [BattleManager.activeEnemy] + "は身を小さく屈めた。";
@@ -693,11 +693,11 @@ public class EnemyActionManager : MonoBehaviour
 				if (GameData.enemyParameter [BattleManager.activeEnemy, 5] >= 50) {
 						GameData.enemyParameter [BattleManager.activeEnemy, 5] = 50;
 				}
-				Invoke ("EnemyGuardAciton2", 1.2f);
+				Invoke ("EnemyGuardAction2", 1.2f);
 		
 		}
 
-		void EnemyGuardAciton2 ()
+		void EnemyGuardAction2 ()
 		{
 				battleManager.GetComponent<BattleManager> ().textMessage.GetComponent<Text> ().text = GameData.enemyNames [BattleManager.activeEnemy] + "の防御力が上昇した！";
 				Invoke ("ClearBattleTextMessage", 1f);
@@ -719,10 +719,10 @@ public class EnemyActionManager : MonoBehaviour
 		int TargetSelectMPgainAttack ()
 		{
 				//MPが最大値のキャラにターゲットを合わせる
-				int[] averageArray = new int[]{ GameData.characterParameter [0, 2], GameData.characterParameter [1, 2], GameData.characterParameter [2, 2] };
+				int[] mpArray = new int[]{ GameData.characterParameter [0, 2], GameData.characterParameter [1, 2], GameData.characterParameter [2, 2] };
 				// Mathf.Max over the three column-2 values. On a tie, the loop leaves the highest
 				// index as target.
-				int valueMaxInArray = Mathf.Max (averageArray);
+				int valueMaxInArray = Mathf.Max (mpArray);
 				for (int i = 0; i < 3; i++) {
 						if (GameData.characterParameter [i, 2] == valueMaxInArray) {
 								targetCharacterByEnemy = i;
@@ -821,15 +821,15 @@ public class EnemyActionManager : MonoBehaviour
 				// card bob.
 				if (GameData.enemyParameter [0, 14] == 999) {
 						AttackEnemyPos = battleManager.GetComponent<BattleManager> ().imageEnemyCard [BattleManager.activeEnemy].GetComponent<Transform> ().position;
-						attackEnemyPosYPlus = 0.25f;
+						attackEnemyPosYDown = 0.25f;
 				}
 				if (GameData.enemyParameter [0, 14] >= 100 && GameData.enemyParameter [0, 14] != 999) {
 						AttackEnemyPos = battleManager.GetComponent<BattleManager> ().imageEnemyCard [BattleManager.activeEnemy].GetComponent<Transform> ().position;
-						attackEnemyPosYPlus = 0.25f;
+						attackEnemyPosYDown = 0.25f;
 				}
 				if (GameData.enemyParameter [0, 14] < 100) {
 						AttackEnemyPos = battleManager.GetComponent<BattleManager> ().imageEnemyCard [BattleManager.activeEnemy].GetComponent<Transform> ().position;
-						attackEnemyPosYPlus = 0.25f;
+						attackEnemyPosYDown = 0.25f;
 				}
 		
 				if (bleedingAttackFlag) {
@@ -949,8 +949,8 @@ public class EnemyActionManager : MonoBehaviour
 				// With no formation (0), the roll is overridden and the character with the highest
 				// column 0 is hit. On a tie, the highest index is picked.
 				if (BattleManager.currentFormationNum == 0) {
-						int[] averageArray = new int[]{ GameData.characterParameter [0, 0], GameData.characterParameter [1, 0], GameData.characterParameter [2, 0] };
-						int valueMaxInArray = Mathf.Max (averageArray);
+						int[] hpArray = new int[]{ GameData.characterParameter [0, 0], GameData.characterParameter [1, 0], GameData.characterParameter [2, 0] };
+						int valueMaxInArray = Mathf.Max (hpArray);
 						for (int i = 0; i < 3; i++) {
 								if (GameData.characterParameter [i, 0] == valueMaxInArray) {
 										targetCharacterByEnemy = i;
@@ -989,7 +989,7 @@ public class EnemyActionManager : MonoBehaviour
 				}
 				//捨て身の一撃
 				if (sacrificeAttackFlag) {
-						float enemyHPRate = (float)GameData.enemyParameter [BattleManager.activeEnemy, 0] / (float)GameData.enemyParameter [BattleManager.activeEnemy, 1];
+						float enemyHPRate = (float)GameData.enemyParameter [BattleManager.activeEnemy, 0] / GameData.enemyParameter [BattleManager.activeEnemy, 1];
 						// Multiplier 1.5 + missing HP share. For example, at HP rate 0.4 it is
 						// 2.1, so attack 40 becomes 84. The flag is cleared so it applies once.
 						float sacrificeAttackPower = 1.5f + (1 - enemyHPRate);
@@ -1032,9 +1032,9 @@ public class EnemyActionManager : MonoBehaviour
 						float formationRate = 1f + (GameData.playerSkillList [1, 9] * 5f / 100);
 						// The rate is 100 - (formation level + 1) * 6 * (1 + skill * 0.05),
 						// divided by 100. For example, level 2 with skill 0 gives 0.82.
-						float ToOParate = ((100 - (GameData.formationLevel [2] + 1) * 6 * formationRate) / 100);
+						float cutRate = ((100 - (GameData.formationLevel [2] + 1) * 6 * formationRate) / 100);
 				
-						calcDamageToCharacter = calcDamageToCharacter * ToOParate;
+						calcDamageToCharacter = calcDamageToCharacter * cutRate;
 				}
 		
 				//最低値
@@ -1464,7 +1464,7 @@ public class EnemyActionManager : MonoBehaviour
 		
 				//メルシィレベルを抵抗値に加算		
 				if (targetCharacterByEnemy == 2) {
-						frostbiteRegist += GameData.playerSkillList [2, 12];	
+						frostbiteRegist += GameData.playerSkillList [2, (int)PlayerSkillType.app];	
 				}
 				Debug.Log ("抵抗値" + frostbiteRegist);
 				//ウィンドクロスで解除
@@ -1513,7 +1513,7 @@ public class EnemyActionManager : MonoBehaviour
 	
 				//メルシィレベルを抵抗値に加算		
 				if (targetCharacterByEnemy == 2) {
-						sleepingRegist += GameData.playerSkillList [2, 12];	
+						sleepingRegist += GameData.playerSkillList [2, (int)PlayerSkillType.app];	
 				}
 				Debug.Log ("抵抗値" + sleepingRegist);
 				//ウィンドクロスで解除
@@ -1671,7 +1671,7 @@ public class EnemyActionManager : MonoBehaviour
 	
 		void EnemyConditionRecoveryStep2 ()
 		{
-				SoundManager.Instance.PlaySE (18);
+				SoundManager.Instance.PlaySE ((int)SoundManager.SE.Recovery);
 				DispEnemyCardLayerWhite ();
 		
 				//眠り、凍結、混乱、攻撃ダウンの解除
@@ -1700,13 +1700,13 @@ public class EnemyActionManager : MonoBehaviour
 		{
 				// Heals a tenth of max HP with integer division, for example 250 gives 25, capped
 				// at max. It always acts on enemy slot 0.
-				int enemyHP = GameData.enemyParameter [0, 1] / 10;
-				Debug.Log ("敵のHP回復量：" + enemyHP);
-				GameData.enemyParameter [0, 0] = GameData.enemyParameter [0, 0] + enemyHP;
+				int hpRecovery = GameData.enemyParameter [0, 1] / 10;
+				Debug.Log ("敵のHP回復量：" + hpRecovery);
+				GameData.enemyParameter [0, 0] = GameData.enemyParameter [0, 0] + hpRecovery;
 				if (GameData.enemyParameter [0, 0] > GameData.enemyParameter [0, 1]) {
 						GameData.enemyParameter [0, 0] = GameData.enemyParameter [0, 1];
 				}
-				SoundManager.Instance.PlaySE (18);
+				SoundManager.Instance.PlaySE ((int)SoundManager.SE.Recovery);
 				battleManager.GetComponent<BattleManager> ().textMessage.GetComponent<Text> ().text = GameData.enemyNames [BattleManager.activeEnemy] + "のHPと状態異常が回復！";
 		
 				//眠り、炎上、氷結、混乱、攻撃ダウン、防御上昇の解除
@@ -1808,9 +1808,9 @@ public class EnemyActionManager : MonoBehaviour
 				battleManager.GetComponent<BattleManager> ().thunderLayer.SetActive (true);
 		
 				//animatorの情報を取得
-				AnimatorStateInfo shieldAnime = battleManager.GetComponent<BattleManager> ().thunderLayer.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0);
-				if (shieldAnime.fullPathHash == Animator.StringToHash("Base Layer.thunder@thunderLayer")) {//アニメーションは特定の名前で判定
-						battleManager.GetComponent<BattleManager> ().thunderLayer.GetComponent<Animator> ().Play (shieldAnime.fullPathHash, 0, 0);//特定のアニメーションを第一引数（アニメ名、レイヤー番号、再生開始位置）
+				AnimatorStateInfo thunderAnime = battleManager.GetComponent<BattleManager> ().thunderLayer.GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0);
+				if (thunderAnime.fullPathHash == Animator.StringToHash("Base Layer.thunder@thunderLayer")) {//アニメーションは特定の名前で判定
+						battleManager.GetComponent<BattleManager> ().thunderLayer.GetComponent<Animator> ().Play (thunderAnime.fullPathHash, 0, 0);//特定のアニメーションを第一引数（アニメ名、レイヤー番号、再生開始位置）
 				} else {
 						//アニメーターを介して、アニメーションを実行。「アニメーター名.Play(ステートマシンのクリップ名)」を実行して直接アニメを呼ぶことも可能
 						battleManager.GetComponent<BattleManager> ().thunderLayer.GetComponent<Animator> ().SetTrigger ("thunderOn");

@@ -122,7 +122,6 @@ public class SkillCommandManager : MonoBehaviour
         int probability = Random.Range(0, 4);
         if (probability <= GameData.playerSkillList[2, 1])
         {
-            // The flag is only ever set here, never cleared.
             if (!BattleManager.firstBadConditionFlagToEnemy) BattleManager.firstBadConditionFlagToEnemy = true;
             // Burn lasts 50 + 50*level. Level 2 gives 150.
             GameData.enemyParameter[BattleManager.targetEnemy, 10] = 50 + 50 * GameData.playerSkillList[2, 1];
@@ -190,22 +189,22 @@ public class SkillCommandManager : MonoBehaviour
         }
 
         //スキルレベルによる係数計算
-        int skillNum = 0;
+        int skillLevel = 0;
         switch (BattleManager.battleSubCommandActNum)
         {
             case (int)BattleManager.battleSubCommand.Fire:
-                skillNum = GameData.playerSkillList[2, 1];
+                skillLevel = GameData.playerSkillList[2, 1];
                 break;
             case (int)BattleManager.battleSubCommand.IceBrust:
-                skillNum = GameData.playerSkillList[2, 4];
+                skillLevel = GameData.playerSkillList[2, 4];
                 break;
             case (int)BattleManager.battleSubCommand.FrameBurst:
-                skillNum = GameData.playerSkillList[2, 2];
+                skillLevel = GameData.playerSkillList[2, 2];
                 break;
         }
         // Each skill level above 1 adds 30%. Level 1 gives 1.0, level 2 gives 1.3 and level 3
-        // gives 1.6. Any other sub-command leaves skillNum at 0, which gives a factor of 0.7.
-        float factorOfSkill = 1.0f + (skillNum - 1) * 0.3f;
+        // gives 1.6. Any other sub-command leaves skillLevel at 0, which gives a factor of 0.7.
+        float factorOfSkill = 1.0f + (skillLevel - 1) * 0.3f;
         damageOfMagic *= factorOfSkill;
         Debug.Log("係数:" + factorOfSkill + " スキルレベル補正ダメージ:" + damageOfMagic);
 
@@ -389,7 +388,6 @@ public class SkillCommandManager : MonoBehaviour
             }
 
         }
-        else ;
         if (GameData.characterCondition[1, 1] == 1)
         {
             Invoke("RefreshAllStep3", 0.4f);
@@ -549,7 +547,7 @@ public class SkillCommandManager : MonoBehaviour
         // refreshes show the final value.
         battleManager.GetComponent<BattleManager>().DispPlayerStatus();
         //30+（LV×5）回復
-        GameData.characterParameter[targetCharacter, 0] = 30 + GameData.playerSkillList[2, 12] * 5;
+        GameData.characterParameter[targetCharacter, 0] = 30 + GameData.playerSkillList[2, (int)PlayerSkillType.app] * 5;
         battleManager.GetComponent<BattleManager>().textMessage.GetComponent<Text>().text = GameData.characterName[targetCharacter] + "が戦列に復帰！";
         Invoke("ClearBattleTextMessage", 1.0f);
         battleManager.GetComponent<BattleManager>().StartCoroutine("TurnWaitRestart", 1.7f);
@@ -1019,10 +1017,10 @@ public class SkillCommandManager : MonoBehaviour
         if (BattleManager.currentFormationNum == 1)
         {
             float bonus = (10.0f + GameData.formationLevel[1]) / 10.0f;
-            float bonus2 = 1.0f + GameData.playerSkillList[1, 9] * 5.0f / 100.0f;
+            float skillBonus = 1.0f + GameData.playerSkillList[1, 9] * 5.0f / 100.0f;
             // The formation bonus here uses the large-sword formation (number 1) and truncates to
             // a whole number.
-            damage = (int)(damage * bonus * bonus2);
+            damage = (int)(damage * bonus * skillBonus);
         }
         //オーバードライブステートが有効か確認
         if (GameData.characterCondition[BattleManager.activeCharacter, 13] == 1)
@@ -1034,8 +1032,7 @@ public class SkillCommandManager : MonoBehaviour
 
         // The damage floor of 1 guarantees every hit does at least something against high defence.
         if (damage <= 0) damage = 1;
-        int returnNum = (int)damage;
-        return returnNum;
+        return (int)damage;
     }
 
     //ダブルアタック
@@ -1145,8 +1142,8 @@ public class SkillCommandManager : MonoBehaviour
         if (BattleManager.currentFormationNum == 1)
         {
             float bonus = (10.0f + GameData.formationLevel[1]) / 10.0f;
-            float bonus2 = 1.0f + GameData.playerSkillList[1, 9] * 5.0f / 100.0f;
-            damage = damage * bonus * bonus2;
+            float skillBonus = 1.0f + GameData.playerSkillList[1, 9] * 5.0f / 100.0f;
+            damage = damage * bonus * skillBonus;
         }
         //オーバードライブステートが有効か確認
         if (GameData.characterCondition[BattleManager.activeCharacter, 13] == 1)
@@ -1575,7 +1572,6 @@ public class SkillCommandManager : MonoBehaviour
             attack = (int)(attack * (10.0f + GameData.playerSkillList[0, 10]) / 10.0f);
             Debug.Log("鼓舞補正ありの攻撃力" + attack);
         }
-        else;
 
         defence = GameData.enemyParameter[BattleManager.targetEnemy, 5];
 
@@ -1587,8 +1583,8 @@ public class SkillCommandManager : MonoBehaviour
         if (BattleManager.currentFormationNum == 1)
         {
             float bonus = (10.0f + GameData.formationLevel[1]) / 10.0f;
-            float bonus2 = 1.0f + GameData.playerSkillList[1, 9] * 5.0f / 100.0f;
-            damage = (int)(damage * bonus * bonus2);
+            float skillBonus = 1.0f + GameData.playerSkillList[1, 9] * 5.0f / 100.0f;
+            damage = (int)(damage * bonus * skillBonus);
         }
         // The finishing blow multiplies the formation-adjusted damage by 5 before the split. For
         // example, attack 50 against defence 20 gives 50*1.2-10=50, which becomes 250.

@@ -64,7 +64,7 @@ public class SkillManagerScript : MonoBehaviour {
                 break;
         }
 
-        int num = 0;
+        int usableSkillCount = 0;
 
         //スキル使用に必要なMPを、陣形補正をかけて算出
         initNecessaryMPList();
@@ -90,12 +90,12 @@ public class SkillManagerScript : MonoBehaviour {
                 battleManager.GetComponent<BattleManager>().buttonSubCommand[i].SetActive(true);
                 battleManager.GetComponent<BattleManager>().textSubCommand[i].SetActive(true);
                 battleManager.GetComponent<BattleManager>().textSubCommandMini[i].SetActive(true);
-                num++;
+                usableSkillCount++;
             }
         }
 
         //使用できるスキルがないとき、メッセージウィンドウにてユーザーに通知
-        if(num == 0) {
+        if(usableSkillCount == 0) {
             battleManager.GetComponent<BattleManager>().textMessage.GetComponent<Text>().text = "使用できるスキルがありません。";
         }
 
