@@ -47,7 +47,7 @@ public class BattleItemManager : MonoBehaviour
 	}
 
 	void RecoverySE(){
-		SoundManager.Instance.PlaySE (18);
+		SoundManager.Instance.PlaySE ((int)SoundManager.SE.Recovery);
 	}
 
 	public void DispItemCommandView(){
@@ -80,20 +80,20 @@ public class BattleItemManager : MonoBehaviour
 	public void UseBattleItem(){
 		// The turn timer is paused here; every item coroutine resumes it through TurnWaitRestart.
 		battleManager.GetComponent<BattleManager> ().UseTurnWait ();
-		float testWaitTime = 0.5f;
+		float waitTime = 0.5f;
 		// An unknown sub-command starts no coroutine, so nothing resumes the paused timer.
 		switch(BattleManager.battleSubCommandActNum){
 		case 0:
-			StartCoroutine ("UseHPPortion", testWaitTime);
+			StartCoroutine ("UseHPPortion", waitTime);
 			break;
 		case 1:
-			StartCoroutine ("UseMPPortion", testWaitTime);
+			StartCoroutine ("UseMPPortion", waitTime);
 			break;
 		case 2:
-			StartCoroutine ("UseReflesh", testWaitTime);
+			StartCoroutine ("UseReflesh", waitTime);
 			break;
 		case 3:
-			StartCoroutine ("UseReactive", testWaitTime);
+			StartCoroutine ("UseReactive", waitTime);
 			break;
 		default:
 			break;
@@ -172,20 +172,20 @@ public class BattleItemManager : MonoBehaviour
 		// Unlike the other items, the flash plays before the wait. The target is captured first,
 		// so a change to targetCharacterBySystem during the wait does not move the revive.
 		FlashPlayerLayer(BattleManager.targetCharacterBySystem);
-		int TC = BattleManager.targetCharacterBySystem;
+		int targetCharacter = BattleManager.targetCharacterBySystem;
 		yield return new WaitForSeconds (waitTime);
 		GameData.itemList [3]--;
 		// Condition flags 1 and 2 are set to 1 before the formation is redrawn, so the revived
 		// character appears in the formation.
-		GameData.characterCondition [TC, 1] = 1;
-		GameData.characterCondition [TC, 2] = 1;
+		GameData.characterCondition [targetCharacter, 1] = 1;
+		GameData.characterCondition [targetCharacter, 2] = 1;
 		formationManager.GetComponent<FomationManagerScript> ().DispFormation ();
 		battleManager.GetComponent<BattleManager> ().DispPlayerStatus ();
 		// HP is set outright, not added: 30 plus 5 per "app" level, and it is not clamped to max
 		// HP. Status is redrawn again afterwards so the new HP shows.
-		GameData.characterParameter [TC, 0] = 30+GameData.playerSkillList [2, (int)PlayerSkillType.app] * 5;
+		GameData.characterParameter [targetCharacter, 0] = 30+GameData.playerSkillList [2, (int)PlayerSkillType.app] * 5;
 		battleManager.GetComponent<BattleManager> ().textMessage.GetComponent<Text> ().text =
-			GameData.characterName [TC] + "が戦列に復帰！";
+			GameData.characterName [targetCharacter] + "が戦列に復帰！";
 		battleManager.GetComponent<BattleManager> ().DispPlayerStatus ();
 		Invoke ("ClearBattleTextMessage", 1.0f);
 		// The longer delays (1.0 s and 1.7 s) give the revive message more time on screen than the

@@ -97,7 +97,7 @@ public class CustomizeManager : MonoBehaviour
                 // still hides them.
                 GameData.playerSkillList[i, j] = skillLevelMax[i, j];
             }
-            GameData.characterParameter[i, 9] = 200;
+            GameData.characterParameter[i, 9] = BattleManager.OVERDRIVE_MAX;
         }
         for (int i = 1; i < 8; i++)
         {

@@ -30,10 +30,10 @@ public class DamageManagerScript : MonoBehaviour
             case 0:
                 // Skill 0 adds 1.5 attack per level, rounded down; for example, attack 20 with
                 // level 3 gives 20 + 4 = 24. Character 2 gets no such bonus.
-                attackerValue = GameData.characterParameter[0, 4] + (int)((GameData.playerSkillList[0, 0]) * 1.5f);
+                attackerValue = GameData.characterParameter[0, 4] + (int)(GameData.playerSkillList[0, 0] * 1.5f);
                 break;
             case 1:
-                attackerValue = GameData.characterParameter[1, 4] + (int)((GameData.playerSkillList[1, 0]) * 1.5f);
+                attackerValue = GameData.characterParameter[1, 4] + (int)(GameData.playerSkillList[1, 0] * 1.5f);
                 break;
             case 2:
                 attackerValue = GameData.characterParameter[2, 4];
@@ -47,7 +47,7 @@ public class DamageManagerScript : MonoBehaviour
         {
             // The anger bonus adds 10% per level of skill [0,10] of character 0, whoever is
             // attacking. For example, 24 at level 2 gives 28.
-            attackerValue = (int)((attackerValue) * (10f + GameData.playerSkillList[0, 10]) / 10f);
+            attackerValue = (int)(attackerValue * (10f + GameData.playerSkillList[0, 10]) / 10f);
 
         }
 
@@ -55,7 +55,7 @@ public class DamageManagerScript : MonoBehaviour
         defenderValue = GameData.enemyParameter[BattleManager.targetEnemy, 5];
 
         //暫定のダメージ計算（攻撃カスタムのみ）
-        resultValue = (int)((attackerValue * 1.2f - (defenderValue) / 2f));
+        resultValue = (int)(attackerValue * 1.2f - defenderValue / 2f);
 
         //クリティカル判定
         BattleManager.critical = JudgeCritical();
@@ -75,11 +75,11 @@ public class DamageManagerScript : MonoBehaviour
         //レイ用分析スキル
         if (BattleManager.currentFormationNum == 1)
         {
-            // For example, formation level 2 gives a = 1.2, and skill [1,9] at level 2 gives b =
-            // 1.1, so 23 becomes 30.
-            float a = (10.0f + GameData.formationLevel[1]) / 10.0f;
-            float b = (1 + (GameData.playerSkillList[1, 9]) * 5.0f / 100);
-            resultValue = (int)(resultValue * a * b);
+            // For example, formation level 2 gives bonus = 1.2, and skill [1,9] at level 2 gives
+            // skillBonus = 1.1, so 23 becomes 30.
+            float bonus = (10.0f + GameData.formationLevel[1]) / 10.0f;
+            float skillBonus = 1 + GameData.playerSkillList[1, 9] * 5.0f / 100;
+            resultValue = (int)(resultValue * bonus * skillBonus);
         }
 
         //属性補正
@@ -105,7 +105,7 @@ public class DamageManagerScript : MonoBehaviour
     public bool JudgeCritical()
     {
         BattleManager.critical = false;
-        bool tmp = false;
+        bool isCritical = false;
         int dice = 1;
 
         //レイの陣形：クリティカル率強化
@@ -121,15 +121,15 @@ public class DamageManagerScript : MonoBehaviour
         }
         if (dice == 0)
         {
-            tmp = true;
+            isCritical = true;
             Debug.Log("クリティカル判定：成功");
         }
         else
         {
-            tmp = false;
+            isCritical = false;
             Debug.Log("クリティカル判定：失敗");
         }
 
-        return tmp;
+        return isCritical;
     }
 }

@@ -710,7 +710,7 @@ public class EnemyManagerScript : MonoBehaviour
                     GameData.enemyParameter[0, 13] = 0;
                     break;
 
-                // The first form names 2500 as the id it changes into.
+                // The first form regenerates HP: column 13 starts at 2500.
                 case 480://大ボス5の1形態目
                     GameData.enemyNames[0] = "ワーウルフ";
                     //HP

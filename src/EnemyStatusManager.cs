@@ -102,7 +102,7 @@ public class EnemyStatusManager : MonoBehaviour
     {
         for (int i = 0; i < 5; i++)
         {
-            barEnemyHitPoint[i].GetComponent<Image>().fillAmount = (float)GameData.enemyParameter[i, 0] / (float)GameData.enemyParameter[i, 1];
+            barEnemyHitPoint[i].GetComponent<Image>().fillAmount = (float)GameData.enemyParameter[i, 0] / GameData.enemyParameter[i, 1];
         }
     }
 }

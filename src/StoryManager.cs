@@ -631,7 +631,7 @@ public class StoryManager : MonoBehaviour
         GameData.itemList[0] = 9;       //ヒールミストｘ９
         GameData.itemList[1] = 9;       //マインドミストｘ９
         GameData.itemList[2] = 7;       //ヒールビーンズｘ７
-        GameData.itemList[3] = 5; ;     //マインドビーンズｘ５
+        GameData.itemList[3] = 5;     //マインドビーンズｘ５
 
         // The status redraw is delayed by 1.2 s. SkipButtonEvent also schedules one more redraw at
         // the same delay.
@@ -686,10 +686,10 @@ public class StoryManager : MonoBehaviour
             // The gauge fill is current over max. For example, 45/60 gives 0.75. A max of 0 gives
             // a NaN or infinite fill.
             imagePlayerHPbar[i].GetComponent<Image>().fillAmount =
-                (float)GameData.characterParameter[i, 0] / (float)GameData.characterParameter[i, 1];
+                (float)GameData.characterParameter[i, 0] / GameData.characterParameter[i, 1];
 
             imagePlayerMPbar[i].GetComponent<Image>().fillAmount =
-                (float)GameData.characterParameter[i, 2] / (float)GameData.characterParameter[i, 3];
+                (float)GameData.characterParameter[i, 2] / GameData.characterParameter[i, 3];
         }
 
 
@@ -817,7 +817,7 @@ public class StoryManager : MonoBehaviour
             GameData.itemList[0] = 9;       //ヒールミストｘ９
             GameData.itemList[1] = 9;       //マインドミストｘ９
             GameData.itemList[2] = 7;       //ヒールビーンズｘ７
-            GameData.itemList[3] = 5; ;     //マインドビーンズｘ５
+            GameData.itemList[3] = 5;     //マインドビーンズｘ５
             DispCharacterStatus();
         }
         //HP・MPを全回復する章

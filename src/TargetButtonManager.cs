@@ -42,27 +42,27 @@ public class TargetButtonManager : MonoBehaviour
         // The target index is stored before the shared handler runs, since the handler and the
         // skill steps read it from BattleManager.
         BattleManager.targetEnemy = 0;
-        EnemyTargetButtonAciton();
+        EnemyTargetButtonAction();
     }
     public void PushButtonTargetEnemy1()
     {
         BattleManager.targetEnemy = 1;
-        EnemyTargetButtonAciton();
+        EnemyTargetButtonAction();
     }
     public void PushButtonTargetEnemy2()
     {
         BattleManager.targetEnemy = 2;
-        EnemyTargetButtonAciton();
+        EnemyTargetButtonAction();
     }
     public void PushButtonTargetEnemy3()
     {
         BattleManager.targetEnemy = 3;
-        EnemyTargetButtonAciton();
+        EnemyTargetButtonAction();
     }
     public void PushButtonTargetEnemy4()
     {
         BattleManager.targetEnemy = 4;
-        EnemyTargetButtonAciton();
+        EnemyTargetButtonAction();
     }
 
     public void PushButtonTargetPlayer0()
@@ -154,7 +154,7 @@ public class TargetButtonManager : MonoBehaviour
     }
 
     //敵ターゲット時の表示処理
-    private void EnemyTargetButtonAciton()
+    private void EnemyTargetButtonAction()
     {
         SoundManager.Instance.PlaySE(13);
         // All target buttons and the cancel button are hidden before the action runs, so a second
@@ -197,11 +197,11 @@ public class TargetButtonManager : MonoBehaviour
                 switch(BattleManager.battleSubCommandActNum)
                 {
                     //ファイア
-                    case 0:
+                    case (int)BattleManager.battleSubCommand.Fire:
                         skillCommandManager.GetComponent<SkillCommandManager>().FireStep1();
                         break;
                     //アイスブラスト
-                    case 1:
+                    case (int)BattleManager.battleSubCommand.IceBrust:
                         skillCommandManager.GetComponent<SkillCommandManager>().IceBlastStep1();
                         break;
                     default:
