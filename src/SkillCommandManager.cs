@@ -131,7 +131,7 @@ public class SkillCommandManager : MonoBehaviour
     //アイスブラスト
     public void IceBlastStep1()
     {
-        SoundManager.Instance.PlaySE((int)SoundManager.SE.cuream);
+        SoundManager.Instance.PlaySE((int)SoundManager.SE.Ice);
         battleManager.GetComponent<BattleManager>().textMessage.GetComponent<Text>().text = "タウルはアイスブラストを使った！";
         battleManager.GetComponent<BattleManager>().UseTurnWait();
         IceBlastAnimation();

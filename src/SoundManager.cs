@@ -16,7 +16,7 @@ public class SoundManager : MonoBehaviour
         Buff = 14,
         Down = 15,
         Recovery = 18,
-        cuream = 19,
+        Ice = 19,
         Earthquake = 22,
         Shine = 23,
     }
